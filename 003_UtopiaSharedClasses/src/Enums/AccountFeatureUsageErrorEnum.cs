@@ -1,0 +1,14 @@
+namespace UtopiaSharedClasses.Enums
+{
+    /// <summary>
+    /// Implicit values start at 0, so InvalidHash is the default value.
+    /// </summary>
+    public enum AccountFeatureUsageErrorEnum
+    {
+        InvalidHash,
+        Tampered,
+        TemplateLimitReached,
+        WorkflowStepCountExceeded,
+        LicenseCountExceeded
+    }
+}

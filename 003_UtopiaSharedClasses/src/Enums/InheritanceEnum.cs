@@ -1,0 +1,13 @@
+namespace UtopiaSharedClasses.Enums
+{
+    /// <summary>
+    /// None is 0 and is the default value.
+    /// </summary>
+    public enum InheritanceEnum
+    {
+        None,
+        AppliesToAllChildren,
+        AppliesToAllFiles,
+        AppliesToImmediateChildren
+    }
+}

@@ -1,0 +1,12 @@
+namespace UtopiaSharedClasses.Enums
+{
+    /// <summary>
+    /// Uploads is 0 and is the default value.
+    /// </summary>
+    public enum RecentNodeTypeEnum
+    {
+        Uploads,
+        Downloads,
+        All
+    }
+}
