@@ -5,6 +5,7 @@ using SharedLogic.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using FileInfo = System.IO.FileInfo;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;

@@ -6,6 +6,7 @@ using SharedLogic.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using FileInfo = System.IO.FileInfo;
 using System.Threading.Tasks;
 using UtopiaSharedClasses.Classes;
 using UtopiaSharedClasses.Utilities;

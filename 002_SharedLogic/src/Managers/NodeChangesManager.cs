@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using UtopiaContentManager.Constants;
 using System.ComponentModel;
 
 namespace SharedLogic.Managers

@@ -39,7 +39,7 @@ namespace SharedLogic.Managers
 
         private async Task DownloadNodeAndChildren(Node node, string path, bool nameAlreadyInPath)
         {
-            if (node.SystemType == NodeEnum.Document)
+            if (node.SystemType == NodeEnum.File)
                 await DownloadFileAsync(node, path, nameAlreadyInPath);
             else if (EXPORTABLE_CONTAINER_NODE_TYPES.Contains(node.SystemType))
             {

@@ -23,11 +23,11 @@ namespace UtopiaSharedClasses.Classes
 
         public UtopiaError() { }
 
-        public UtopiaError(ExceptionTypeEnum errorType, int? errorID, string errorMessage)
+        public UtopiaError(ExceptionTypeEnum errorType, int? errorID = null, string message = null)
         {
             ErrorType = errorType;
             ErrorID = errorID;
-            Message = errorMessage;
+            Message = message;
         }
     }
 }

@@ -12,6 +12,9 @@ namespace UtopiaSharedClasses.Enums
         Template,
         NotImplemented,
         OCR,
-        AccountFeatureUsage
+        AccountFeatureUsage,
+        API,
+        Other,
+        InvalidRequestParameters
     }
 }

@@ -136,7 +136,7 @@ namespace SharedLogic.APIAccess.Controllers
 				else if (response.StatusCode == HttpStatusCode.Unauthorized)
 				{
 					UnauthorizedReceived?.Invoke(this, new EventArgs());
-					throw new UtopiaException(ExceptionTypeEnum.UNAUTHORIZED);
+					throw new UtopiaException(ExceptionTypeEnum.Unauthorized);
 				}
 				else
 				{

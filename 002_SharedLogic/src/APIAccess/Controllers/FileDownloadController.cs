@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using UtopiaSharedClasses.Classes;
 using SharedLogic.Managers;
 using UtopiaSharedClasses.Enums;
-using UtopiaSharedClasses.Exceptions;
 using UtopiaSharedClasses.Utilities;
 
 namespace SharedLogic.APIAccess.Controllers

@@ -40,7 +40,7 @@ namespace SharedLogic.APIAccess.Controllers
         /// <param name="chunk"></param>
         /// <param name="requestTimeout"></param>
         /// <returns></returns>
-        public async Task UploadChunkAsync(string id, string uploadIdentifier, long index, bool complete, byte[] chunk, TimeSpan? requestTimeout = null)
+        public async Task UploadChunkAsync(string id, string uploadIdentifier, long index, bool complete, byte[] chunk = null, TimeSpan? requestTimeout = null)
         {
             // Every value goes into the query string and only the chunk bytes go in the body.
             // Complete marks the last chunk, and index gives its position in the file.

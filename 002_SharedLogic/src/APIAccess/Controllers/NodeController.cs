@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Diagnostics.CodeAnalysis;
 using System.Net.Http;
-using UtopiaSharedClasses.Exceptions;
 
 namespace SharedLogic.APIAccess.Controllers
 {

@@ -7,7 +7,6 @@ using UtopiaSharedClasses.Utilities;
 using UtopiaSharedClasses.Classes;
 using SharedLogic.Classes;
 using SharedLogic.Managers;
-using UtopiaSharedClasses.Exceptions;
 
 namespace SharedLogic.APIAccess.Controllers
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using UtopiaSharedClasses.Enums;
-using UtopiaSharedClasses.Exceptions;
 
 namespace SharedLogic.APIAccess.Controllers
 {
