@@ -56,7 +56,8 @@ namespace SharedLogic.Utilties
             }
 
             var newVersion = clientApplicationVersion.Version;
-            if (newVersion <= currentVersion || (!manualCheck && newVersion == SettingsManager.Instance.SkippedVersion))
+            var updateRequired = currentVersion < clientApplicationVersion.LastRequiredVersion;
+            if (newVersion <= currentVersion || (!manualCheck && !updateRequired && newVersion == SettingsManager.Instance.SkippedVersion))
             {
                 if (manualCheck)
                 {
@@ -65,7 +66,6 @@ namespace SharedLogic.Utilties
                 return;
             }
 
-            var updateRequired = currentVersion < clientApplicationVersion.LastRequiredVersion;
             var response = await DialogManager.Instance.DisplayAlertDialogAsync(new DisplayDialogRequest
             {
                 Title = UPDATE_AVAILABLE_TITLE,
