@@ -24,8 +24,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataFolder);
             var opener = Path.Combine(DataFolder, "opener.sh");
             File.WriteAllText(opener, $"#!/bin/sh\necho \"$1\" >> '{OpenedFilesLog}'\n");
-            File.SetUnixFileMode(opener, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-            Environment.SetEnvironmentVariable("BROWSER", opener);
+            Environment.SetEnvironmentVariable("BROWSER", "/bin/sh " + opener);
             Environment.SetEnvironmentVariable("DISPLAY", null);
         }
 

@@ -18,7 +18,7 @@ namespace BellaTo
 		public override void DidFinishLaunching(NSNotification notification)
 		{
 			// Setup connection host for app
-			SettingsManager.Instance.EndpointUrl = "https://account.docvault.example";
+			SettingsManager.Instance.EndpointUrl = Environment.GetEnvironmentVariable("ENDPOINT_URL") ?? Configuration.AuthenticationConfiguration.BASE_URL;
 
 			// Setup Platform Specific Managers
 			DialogManager.Setup(MacDialogManager.Instance);
@@ -88,7 +88,7 @@ namespace BellaTo
 			{
 				Title = "Oops... We ran into a problem",
 				Message = "An unexpected error occured. See your error logs for more detailed information.",
-				AlertType = AlertTypeEnum.Critical,
+				AlertType = AlertTypeEnum.Error,
 				IsModal = true
 			};
 			DialogManager.Instance.DisplayAlertDialogAsync(displayAlertRequest);

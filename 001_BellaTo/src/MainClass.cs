@@ -1,6 +1,5 @@
 using AppKit;
 using Foundation;
-using ObjCRuntime;
 
 namespace BellaTo
 {
@@ -8,7 +7,7 @@ namespace BellaTo
 	{
 		static void Main(string[] args)
 		{
-			Configuration.SerilogConfiguration.Configure();
+			SharedLogic.Configuration.SerilogConfiguration.Initialize();
 
 			NSApplication.Init();
 

@@ -136,7 +136,7 @@ namespace BellaTo
 			{
 				_loadingView = View;
 				LoadingSpinner.StartAnimation(this);
-				CreateWebView("https://account.docvault.example");
+				CreateWebView(SettingsManager.Instance.EndpointUrl);
 				NSWindowUtilities.MainWindow.MinSize = new CGSize(MIN_WIDTH, MIN_HEIGHT);
 
 				SetWindowSize();

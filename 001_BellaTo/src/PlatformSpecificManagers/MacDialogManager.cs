@@ -248,7 +248,7 @@ namespace BellaTo.PlatformSpecificManagers
 			switch (response)
 			{
 				case BUTTON_1_MODAL_RESPONSE:
-					return DialogResponseEnum.Confirm;
+					return DialogResponseEnum.OK;
 
 				case BUTTON_2_MODAL_RESPONSE:
 					// 1001 is Skip when no cancel button was added.

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using AppKit;
 using Foundation;
-using MobileCoreServices;
 using SharedLogic.Managers;
 
 namespace BellaTo.PlatformSpecificManagers

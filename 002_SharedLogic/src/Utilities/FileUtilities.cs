@@ -45,7 +45,7 @@ namespace SharedLogic.Utilities
 
         private static string GetDirectory(string subDirectory = "")
         {
-            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), APP_DIRECTORY_NAME, subDirectory);
+            var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create), APP_DIRECTORY_NAME, subDirectory);
             Directory.CreateDirectory(path);
             return path;
         }
