@@ -210,27 +210,27 @@ namespace BellaTo
 
 
 			// Help Menu Item
-			HelpMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString("http://support.docvault.example")); };
+			HelpMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString(Configuration.HelpResourcesConfiguration.HELP_URL)); };
 			HelpMenuItem.ValidateMenuItem = (menuItem) => { return true; };
 
 
 			// Release Notes Menu Item
-			ReleaseNotesMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString("https://www.docvault.example/teldarix-release-notes")); };
+			ReleaseNotesMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString(Configuration.HelpResourcesConfiguration.RELEASE_NOTES_URL)); };
 			ReleaseNotesMenuItem.ValidateMenuItem = (menuItem) => { return true; };
 
 
 			// Chat Now Menu Item
-			ChatNowMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString("https://www.docvault.example/technical-support/")); };
+			ChatNowMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString(Configuration.HelpResourcesConfiguration.CHAT_NOW_URL)); };
 			ChatNowMenuItem.ValidateMenuItem = (menuItem) => { return true; };
 
 
 			// Quick Start Guide Menu Item
-			QuickStartGuideMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString("http://support.docvault.example/customer/portal/articles/quick-start-guide")); };
+			QuickStartGuideMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString(Configuration.HelpResourcesConfiguration.QUICK_START_GUIDE_URL)); };
 			QuickStartGuideMenuItem.ValidateMenuItem = (menuItem) => { return true; };
 
 
 			// Complete User Guide Menu Item
-			CompleteUserGuideMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString("http://support.docvault.example/customer/en/portal/articles/user-guide")); };
+			CompleteUserGuideMenuItem.Activated += (sender, args) => { NSWorkspace.SharedWorkspace.OpenUrl(NSUrl.FromString(Configuration.HelpResourcesConfiguration.COMPLETE_USER_GUIDE_URL)); };
 			CompleteUserGuideMenuItem.ValidateMenuItem = (menuItem) => { return true; };
 
 

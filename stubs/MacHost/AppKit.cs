@@ -88,6 +88,10 @@ namespace AppKit
 
         public bool OpenFile(string fullPath)
         {
+            if (fullPath == null)
+            {
+                return false;
+            }
             Host.Print("workspace", $"open {fullPath}");
             return System.IO.File.Exists(fullPath);
         }

@@ -8,6 +8,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Xml.Linq;
 using WebKit;
@@ -98,7 +99,15 @@ namespace MacHost
             new Thread(ReadConsole) { IsBackground = true, Name = "console" }.Start();
             foreach (var action in _mainQueue.GetConsumingEnumerable())
             {
-                action();
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    // As AppKit reports an exception that escapes an event and goes on running.
+                    ExceptionHandling.RaiseAppDomainUnhandledExceptionEvent(e);
+                }
             }
         }
 

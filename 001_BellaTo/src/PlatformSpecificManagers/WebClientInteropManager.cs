@@ -87,6 +87,7 @@ namespace BellaTo.PlatformSpecificManagers
             // client through these two handlers.
             NodeChangesManager.Instance.OnNodesUpdated += OnNodesUpdated;
 
+            PendingFilesManager.Instance.OnFilesRecieved += (sender, fileItems) => NotifyPendingFilesWaiting(fileItems);
             PendingFilesManager.Instance.OnFilesRemoved += OnPendingFilesRemoved;
         }
         #endregion

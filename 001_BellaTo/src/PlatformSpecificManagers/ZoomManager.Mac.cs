@@ -43,7 +43,7 @@ namespace BellaTo.PlatformSpecificManagers
 		{
 			if (CanZoomIn)
 			{
-				SettingsManager.Instance.Zoom += ZOOM_INCREMENT;
+				SettingsManager.Instance.Zoom = System.Math.Round(SettingsManager.Instance.Zoom + ZOOM_INCREMENT, 2);
 
 				// With no interop instance, the new zoom is saved but not applied.
 				WebClientInteropManager.Instance?.SetZoom(SettingsManager.Instance.Zoom);
@@ -54,7 +54,7 @@ namespace BellaTo.PlatformSpecificManagers
 		{
 			if (CanZoomOut)
 			{
-				SettingsManager.Instance.Zoom -= ZOOM_INCREMENT;
+				SettingsManager.Instance.Zoom = System.Math.Round(SettingsManager.Instance.Zoom - ZOOM_INCREMENT, 2);
 
 				WebClientInteropManager.Instance?.SetZoom(SettingsManager.Instance.Zoom);
 			}
