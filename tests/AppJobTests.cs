@@ -240,6 +240,232 @@ namespace Tests
             app.Expect("[page] store area: added Receipt.txt (7 bytes");
         }
 
+        [Fact]
+        public async Task SystemLogsAreSavedToAChosenFolderAndOpened()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            using var app = StartSignedIn(server);
+            var folder = TestEnvironment.NewFolder();
+            app.Send("post DOWNLOAD_SYSTEM_LOGS page log line");
+            app.Expect("[panel] Select Folder");
+            app.Send(folder);
+            app.Expect("[workspace] open " + Path.Combine(folder, "SystemLogs.txt"));
+            app.Send("post DOWNLOAD_SYSTEM_LOGS second log");
+            app.Expect("[panel] Select Folder");
+            app.Send(folder);
+            app.Expect("[workspace] open " + Path.Combine(folder, "SystemLogs (1).txt"));
+            Assert.Equal("page log line", File.ReadAllText(Path.Combine(folder, "SystemLogs.txt")));
+            Assert.Equal("second log", File.ReadAllText(Path.Combine(folder, "SystemLogs (1).txt")));
+
+            app.Send("post DOWNLOAD_SYSTEM_LOGS cancelled");
+            app.Expect("[panel] Select Folder");
+            app.Send("");
+            app.Send("menu Quit");
+            Assert.Equal(0, app.WaitForExit());
+            Assert.Equal(2, Directory.GetFiles(folder).Length);
+        }
+
+        [Fact]
+        public async Task QuickLinksOfTheAccountTakeThePageThere()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            using var app = StartSignedIn(server);
+            app.Send("menu Enter Quick Link");
+            app.Expect($"[alert] Informational: Quick Link: Please enter your quick link or url: (text: \"{server.Url}\")");
+            app.Send($"1 {server.Url}/q/lease");
+            app.Expect($"[page] going to {server.Url}/#/node/12");
+            app.Send("menu Enter Quick Link");
+            app.Expect("[alert] Informational: Quick Link");
+            app.Send($"1 {server.Url}/#/node/14");
+            app.Expect($"[page] going to {server.Url}/#/node/14");
+
+            app.Send("menu Enter Quick Link");
+            app.Expect("[alert] Informational: Quick Link");
+            app.Send($"1 {server.Url}/q/unknown");
+            app.Expect("[alert] Warning: Invalid Quick Link: The quick link or url you have entered is invalid");
+            app.Send("1");
+            app.Send("menu Enter Quick Link");
+            app.Expect("[alert] Informational: Quick Link");
+            app.Send("1 not a link");
+            app.Expect("[alert] Warning: Invalid Quick Link");
+        }
+
+        [Fact]
+        public async Task ZoomIsBoundedSavedAndSentToThePage()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            string home;
+            using (var app = new AppProcess(server.Url))
+            {
+                home = app.Home;
+                app.Expect("[progress] LoadingSpinner stopped");
+                app.Send("menu Normal Size");
+                app.Expect("[menu] Normal Size is disabled");
+                foreach (var zoom in new[] { "1.1", "1.2", "1.3", "1.4", "1.5" })
+                {
+                    app.Send("menu Zoom In");
+                    app.Expect("[page] zoom " + zoom);
+                }
+                app.Send("menu Zoom In");
+                app.Expect("[menu] Zoom In is disabled");
+                app.Send("menu Normal Size");
+                app.Expect("[page] zoom 1");
+                foreach (var zoom in new[] { "0.9", "0.8", "0.7", "0.6", "0.5" })
+                {
+                    app.Send("menu Zoom Out");
+                    app.Expect("[page] zoom " + zoom);
+                }
+                app.Send("menu Zoom Out");
+                app.Expect("[menu] Zoom Out is disabled");
+                app.Send("menu Quit");
+                Assert.Equal(0, app.WaitForExit());
+            }
+            Assert.Equal(0.5, AppProcess.ReadSettings(home).Zoom);
+            using (var app = new AppProcess(server.Url, home))
+            {
+                app.Expect("[page] zoom 0.5");
+            }
+        }
+
+        [Fact]
+        public async Task RefreshReloadsThePageAndALostHostAsksToRetryOrQuit()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            using var app = new AppProcess(server.Url);
+            app.Expect("[progress] LoadingSpinner stopped");
+            app.Send("menu Refresh");
+            app.Expect("[window] Teldarix shows NSView");
+            app.Expect("[progress] LoadingSpinner started");
+            app.Expect($"[web view] loading {server.Url}");
+            app.Expect("[page] web client loaded");
+            app.Expect("[window] Teldarix shows WKWebViewWrapper");
+            app.Expect("[progress] LoadingSpinner stopped");
+
+            await server.App.StopAsync();
+            app.Send("post HOST_CONNECTION_LOST");
+            app.Expect("[alert] Critical: Unable to Connect: The server could not be reached. Check your internet connection and try again. [1 Retry] [2 Quit]");
+            app.Send("1");
+            app.Expect("[alert] Critical: Unable to Connect: The server still could not be reached.");
+            app.Send("2");
+            app.Expect("[window] Teldarix closed");
+            Assert.Equal(0, app.WaitForExit());
+        }
+
+        [Fact]
+        public async Task AboutHelpAndExternalLinks()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            using var app = new AppProcess(server.Url);
+            app.Expect("[progress] LoadingSpinner stopped");
+            app.Send("menu About Teldarix");
+            app.Expect("[page] about dialog shown");
+            app.Send("menu Help");
+            app.Expect("[workspace] open http://support.docvault.example");
+            app.Send("menu Release Notes");
+            app.Expect("[workspace] open https://www.docvault.example/teldarix-release-notes");
+            app.Send("menu Chat Now");
+            app.Expect("[workspace] open https://www.docvault.example/technical-support/");
+            app.Send("menu Quick Start Guide");
+            app.Expect("[workspace] open http://support.docvault.example/customer/portal/articles/2378845-quick-start-guide");
+            app.Send("menu Complete User Guide");
+            app.Expect("[workspace] open http://support.docvault.example/customer/en/portal/articles/2378849-user-guide");
+
+            app.Send("post OPEN_EXTERNAL_IFRAME ftp://files.docvault.example/report.pdf");
+            app.Send("post OPEN_EXTERNAL_IFRAME https://sign.docvault.example/envelope/7");
+            app.Expect("[workspace] open https://sign.docvault.example/envelope/7");
+            Assert.DoesNotContain("ftp://", app.Output);
+        }
+
+        [Fact]
+        public async Task CheckForUpdatesDownloadsTheInstallerOrSkipsTheVersion()
+        {
+            var installers = TestEnvironment.NewFolder();
+            Directory.CreateDirectory(Path.Combine(installers, "Mac"));
+            File.WriteAllText(Path.Combine(installers, "Mac", "MacClientVersion.json"), "{\"Version\":\"1.2.0\",\"LastRequiredVersion\":\"1.0.0\"}");
+            File.WriteAllBytes(Path.Combine(installers, "Mac", "TeldarixInstaller.dmg"), new byte[4_000_000]);
+            await using var server = await ServerFixture.StartAsync(null, "--installers", installers);
+            var folder = TestEnvironment.NewFolder();
+            using (var app = new AppProcess(server.Url))
+            {
+                app.Expect("[alert] Informational: Update Available: Version 1.2.0 is available. You have version 1.0.0. [1 Update] [2 Later] [3 Skip]");
+                app.Send("2");
+                app.Expect("[progress] LoadingSpinner stopped");
+                app.Send("menu Check for Updates");
+                app.Expect("[alert] Informational: Update Available");
+                app.Send("1");
+                app.Expect("[panel] Select Folder: Select a Folder to Dowload Installer");
+                app.Send(folder);
+                app.Expect("[window] Downloading Update shown");
+                app.Expect("[progress] ProgressIndicator 1");
+                app.Expect("[window] Downloading Update closed");
+                app.Expect("[workspace] open " + Path.Combine(folder, "TeldarixInstaller.dmg"));
+                app.Expect("[window] Teldarix closed");
+                Assert.Equal(0, app.WaitForExit());
+            }
+            Assert.Equal(4_000_000, new System.IO.FileInfo(Path.Combine(folder, "TeldarixInstaller.dmg")).Length);
+
+            string home;
+            using (var app = new AppProcess(server.Url))
+            {
+                home = app.Home;
+                app.Expect("[alert] Informational: Update Available");
+                app.Send("3");
+                app.Expect("[progress] LoadingSpinner stopped");
+                app.Send("menu Quit");
+                Assert.Equal(0, app.WaitForExit());
+            }
+            Assert.Equal(new System.Version(1, 2, 0), System.Version.Parse(AppProcess.ReadSettings(home).SkippedVersion));
+            using (var app = new AppProcess(server.Url, home))
+            {
+                app.Expect("[progress] LoadingSpinner stopped");
+                app.Send("menu Quit");
+                Assert.Equal(0, app.WaitForExit());
+                Assert.DoesNotContain("Update Available", app.Output);
+            }
+        }
+
+        [Fact]
+        public async Task QuitSavesThePlacementAndRemovesDeliveredNotifications()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            using var app = StartSignedIn(server);
+            var workingCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", "1001", "Lease.txt");
+            app.Send("post CHECK_OUT 12");
+            WaitForOpened(workingCopy);
+            File.WriteAllText(workingCopy, "Lease, signed");
+            app.Expect("[notification] delivered CHECK_IN_READY_12");
+
+            app.Send("menu Quit Teldarix");
+
+            app.Expect("[notification] removed all (1)");
+            Assert.Equal(0, app.WaitForExit());
+            Assert.Equal("360,165,1200,750", AppProcess.ReadSettings(app.Home).MainWindowPlacement);
+        }
+
+        [Fact]
+        public async Task UnhandledExceptionsAreLoggedAndAlerted()
+        {
+            await using var server = await ServerFixture.StartAsync(null);
+            using var app = StartSignedIn(server);
+
+            app.Send("post UPLOAD_COMPLETE not-a-guid");
+            app.Expect("UNHANDLED_EXCEPTION_ERROR");
+            app.Expect("[alert] Critical: Oops... We ran into a problem: An unexpected error occured.");
+            app.Send("1");
+
+            app.Send("post CHECK_OUT 99");
+            app.Expect("CHECK_OUT_FILE_ERROR");
+            app.Expect("UNHANDLED_EXCEPTION_ERROR", System.TimeSpan.FromSeconds(90));
+            app.Expect("[alert] Critical: Oops... We ran into a problem");
+            app.Send("1");
+            app.Send("menu Quit");
+            Assert.Equal(0, app.WaitForExit());
+            var log = string.Join("\n", Directory.GetFiles(Path.Combine(app.Home, ".config", "Teldarix", "Logs")).Select(File.ReadAllText));
+            Assert.Contains("[FTL] UNHANDLED_EXCEPTION_ERROR", log);
+            Assert.Contains("FormatException", log);
+            Assert.Contains("NullReferenceException", log);
+        }
+
         private static AppProcess StartSignedIn(ServerFixture server, string userName = "alice", string home = null)
         {
             var app = new AppProcess(server.Url, home);

@@ -39,6 +39,9 @@ namespace Tests
             startInfo.Environment["ENDPOINT_URL"] = endpointUrl;
             startInfo.Environment["HOME"] = Home;
             startInfo.Environment.Remove("XDG_CONFIG_HOME");
+            // A small first-generation budget makes the runtime collect, and so report a faulted
+            // task that nobody awaits, within seconds instead of whenever memory fills up.
+            startInfo.Environment["DOTNET_GCgen0size"] = "0x10000";
             _process = new Process { StartInfo = startInfo };
             _process.OutputDataReceived += (sender, e) => Add(e.Data, e.Data == null);
             _process.ErrorDataReceived += (sender, e) => Add(e.Data, false);
