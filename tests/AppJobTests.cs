@@ -129,11 +129,7 @@ namespace Tests
         {
             await using var server = await ServerFixture.StartAsync(null);
             using var app = StartSignedIn(server, "carol");
-            var workingCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", "2001", "Will.txt");
-            app.Send("post CHECK_OUT 22");
-            WaitForOpened(workingCopy);
-            File.WriteAllText(workingCopy, "Will, with codicil");
-            app.Expect("[notification] delivered CHECK_IN_READY_22");
+            var workingCopy = CheckOutAndEdit(app, "22", 2001, "Will.txt", "Will, with codicil");
             app.Send("post CHECK_IN {\"NodeID\":\"22\",\"UploadChanges\":true}");
             app.Expect("[alert] Informational: File Version Comment Required: Please enter a file version comment for Will.txt. (text: \"\")");
             app.Send("1 Codicil added");
@@ -170,11 +166,8 @@ namespace Tests
         {
             await using var server = await ServerFixture.StartAsync(null);
             using var app = StartSignedIn(server);
-            var workingCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", "1003", "Notes.txt");
-            app.Send("post CHECK_OUT 15");
-            WaitForOpened(workingCopy);
-            File.WriteAllText(workingCopy, "Minutes, amended");
-            app.Expect("[notification] delivered CHECK_IN_READY_15: Notes.txt: Your file is available for check in. [action: Check In Now]");
+            CheckOutAndEdit(app, "15", 1003, "Notes.txt", "Minutes, amended");
+            Assert.Contains("[notification] delivered CHECK_IN_READY_15: Notes.txt: Your file is available for check in. [action: Check In Now]", app.Output);
 
             app.Send("click CHECK_IN_READY_15 action");
             app.Expect("[page] showing node 15");
@@ -429,11 +422,7 @@ namespace Tests
         {
             await using var server = await ServerFixture.StartAsync(null);
             using var app = StartSignedIn(server);
-            var workingCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", "1001", "Lease.txt");
-            app.Send("post CHECK_OUT 12");
-            WaitForOpened(workingCopy);
-            File.WriteAllText(workingCopy, "Lease, signed");
-            app.Expect("[notification] delivered CHECK_IN_READY_12");
+            CheckOutAndEdit(app, "12", 1001, "Lease.txt", "Lease, signed");
 
             app.Send("menu Quit Teldarix");
 
@@ -479,6 +468,19 @@ namespace Tests
             app.Send($"js webClient.login(\"{userName}\", \"{userName}-pw\")");
             app.Expect($"[page] signed in as {userName}");
             app.Send("wait 0.5");
+        }
+
+        /// <summary>
+        /// Checks the file out, edits the working copy and waits until it is ready for check in.
+        /// </summary>
+        private static string CheckOutAndEdit(AppProcess app, string nodeID, long fileInfoID, string name, string text)
+        {
+            var workingCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", fileInfoID.ToString(), name);
+            app.Send("post CHECK_OUT " + nodeID);
+            WaitForOpened(workingCopy);
+            File.WriteAllText(workingCopy, text);
+            app.Expect("[notification] delivered CHECK_IN_READY_" + nodeID);
+            return workingCopy;
         }
 
         private static void WaitForOpened(string path)
