@@ -95,7 +95,7 @@ namespace Tests
             var checkedOutFiles = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles");
             app.Send("post CHECK_OUT 12");
             app.Expect("[page] node 12 Lease.txt checked out");
-            WaitForOpened(Path.Combine(checkedOutFiles, "1001", "Lease.txt"));
+            TestEnvironment.WaitForOpened(Path.Combine(checkedOutFiles, "1001", "Lease.txt"));
 
             app.Send("post CHECK_OUT 13");
             app.Expect("[alert] Informational: File Password Required: Please enter password for Salaries.txt. (text, secure");
@@ -105,7 +105,7 @@ namespace Tests
             app.Send("post CHECK_OUT 13");
             app.Expect("[alert] Informational: File Password Required");
             app.Send("1 open-sesame");
-            WaitForOpened(Path.Combine(checkedOutFiles, "1002", "Salaries.txt"));
+            TestEnvironment.WaitForOpened(Path.Combine(checkedOutFiles, "1002", "Salaries.txt"));
             Assert.Equal("Payroll figures, private", File.ReadAllText(Path.Combine(checkedOutFiles, "1002", "Salaries.txt")));
 
             var session = server.Store.SignIn("alice", "alice-pw");
@@ -119,7 +119,7 @@ namespace Tests
             app.Expect("[panel] Select Folder");
             app.Send(folder);
             var newVersionId = server.Store.Nodes.Single(i => i.Id == "12").FileInfo.Id;
-            WaitForOpened(Path.Combine(checkedOutFiles, newVersionId.ToString(), "Lease.txt"));
+            TestEnvironment.WaitForOpened(Path.Combine(checkedOutFiles, newVersionId.ToString(), "Lease.txt"));
             Assert.Equal("New lease", File.ReadAllText(Path.Combine(checkedOutFiles, newVersionId.ToString(), "Lease.txt")));
             Assert.Equal("Lease for the 2nd floor", File.ReadAllText(Path.Combine(folder, "Lease.txt")));
         }
@@ -142,7 +142,7 @@ namespace Tests
 
             var secondCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", version.Id.ToString(), "Will.txt");
             app.Send("post CHECK_OUT 22");
-            WaitForOpened(secondCopy);
+            TestEnvironment.WaitForOpened(secondCopy);
             File.WriteAllText(secondCopy, "discarded");
             app.Send("post CHECK_IN {\"NodeID\":\"22\",\"UploadChanges\":false}");
             app.Expect("[page] node 22 Will.txt checked in");
@@ -477,19 +477,10 @@ namespace Tests
         {
             var workingCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", fileInfoID.ToString(), name);
             app.Send("post CHECK_OUT " + nodeID);
-            WaitForOpened(workingCopy);
+            TestEnvironment.WaitForOpened(workingCopy);
             File.WriteAllText(workingCopy, text);
             app.Expect("[notification] delivered CHECK_IN_READY_" + nodeID);
             return workingCopy;
-        }
-
-        private static void WaitForOpened(string path)
-        {
-            for (var i = 0; i < 100 && !(File.Exists(TestEnvironment.OpenedFilesLog) && File.ReadAllLines(TestEnvironment.OpenedFilesLog).Contains(path)); i++)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
-            Assert.Contains(path, File.ReadAllLines(TestEnvironment.OpenedFilesLog));
         }
     }
 }

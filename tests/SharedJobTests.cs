@@ -40,7 +40,7 @@ namespace Tests
             Assert.Equal(leasePath, (await CheckedOutFilesManager.Instance.GetCheckedOutFileInfo("12")).FilePath);
             Assert.Equal(11, server.Store.Nodes.Single(i => i.Id == "12").CheckoutInfo.CheckedOutByRoleID);
             Assert.Equal(11, lease.CheckoutInfo.CheckedOutByRoleID);
-            await WaitForAsync(() => File.Exists(TestEnvironment.OpenedFilesLog) && File.ReadAllText(TestEnvironment.OpenedFilesLog).Contains(leasePath));
+            TestEnvironment.WaitForOpened(leasePath);
 
             server.Dialogs.Answers.Enqueue(new DisplayDialogResponse(DialogResponseEnum.OK, "wrong"));
             await CheckOutManager.Instance.CheckOutAsync(await server.GetNodeModelAsync("13"));
@@ -204,8 +204,6 @@ namespace Tests
             }
             Assert.True(await condition());
         }
-
-        private static Task WaitForAsync(Func<bool> condition) => WaitForAsync(() => Task.FromResult(condition()));
 
         private class TestHostConnectionManager : HostConnectionManager
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Xunit;
 
@@ -33,6 +34,18 @@ namespace Tests
             var folder = Path.Combine(DataFolder, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             return folder;
+        }
+
+        /// <summary>
+        /// Waits until xdg-open has been asked to open the file.
+        /// </summary>
+        public static void WaitForOpened(string path)
+        {
+            for (var i = 0; i < 100 && !(File.Exists(OpenedFilesLog) && File.ReadAllLines(OpenedFilesLog).Contains(path)); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Contains(path, File.ReadAllLines(OpenedFilesLog));
         }
     }
 }
