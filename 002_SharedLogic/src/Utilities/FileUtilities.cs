@@ -4,20 +4,20 @@ using System.IO;
 namespace SharedLogic.Utilities
 {
     /// <summary>
-    /// The app's own folders live under the user's application-data folder and are created on
-    /// first use.
+    /// The app's own folders live under the user's application-data folder, read once and created
+    /// when this class is first used.
     /// </summary>
     public static class FileUtilities
     {
         private const string APP_DIRECTORY_NAME = "Teldarix";
 
-        public static string LOGS_DIRECTORY_PATH => GetDirectory("Logs");
+        public static readonly string LOGS_DIRECTORY_PATH = GetDirectory("Logs");
 
-        public static string CHECKED_OUT_FILES_DIRECTORY => GetDirectory("CheckedOutFiles");
+        public static readonly string CHECKED_OUT_FILES_DIRECTORY = GetDirectory("CheckedOutFiles");
 
-        public static string CHECKED_OUT_FILE_DATA_PATH => Path.Combine(GetDirectory(), "CheckedOutFiles.json");
+        public static readonly string CHECKED_OUT_FILE_DATA_PATH = Path.Combine(GetDirectory(), "CheckedOutFiles.json");
 
-        public static string SETTING_FILE_PATH => Path.Combine(GetDirectory(), "Settings.dat");
+        public static readonly string SETTING_FILE_PATH = Path.Combine(GetDirectory(), "Settings.dat");
 
         /// <summary>
         /// Returns desiredName when it is free in the folder, else "name (1).ext", "name (2).ext"
