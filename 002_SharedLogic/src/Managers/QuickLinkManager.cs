@@ -50,11 +50,12 @@ namespace SharedLogic.Managers
                 if (await IsSameDomainAsync(url)) // First check if a valid url as is, i.e. it might not be a quick link
                     return quickLinkUrl;
 
-                HttpClientHandler handler = new HttpClientHandler()
+                using HttpClientHandler handler = new HttpClientHandler()
                 {
                     AllowAutoRedirect = false
                 };
-                HttpResponseMessage response = await (new HttpClient(handler).GetAsync(quickLinkUrl));
+                using HttpClient client = new HttpClient(handler);
+                using HttpResponseMessage response = await client.GetAsync(quickLinkUrl);
 
                 // Check if there's a redirect address
                 if(await IsSameDomainAsync(response.Headers.Location))
@@ -74,15 +75,15 @@ namespace SharedLogic.Managers
         private async Task<bool> IsSameDomainAsync(Uri url)
         {
             return url?.AbsoluteUri.StartsWith(SettingsManager.Instance.EndpointUrl + "/#") == true ||
-                (url?.Authority.EndsWith(TELDARIX_DOMAIN) == true && await ValidateAuthenticatedAsync(url)); 
+                (url?.Scheme == Uri.UriSchemeHttps && (url.Host == TELDARIX_DOMAIN || url.Host.EndsWith("." + TELDARIX_DOMAIN)) && await ValidateAuthenticatedAsync(url)); 
         }
 
         private async Task<bool> ValidateAuthenticatedAsync(Uri uri)
         {
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, uri.Scheme + "://" + uri.Host + "/api/Authentication");
+            using HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, uri.Scheme + "://" + uri.Host + "/api/Authentication");
             request.Headers.Add("Authorization", $"Bearer {await SessionManager.Instance.GetAccessTokenAsync()}");
-            HttpClient client = new HttpClient();
-            HttpResponseMessage response = await client.SendAsync(request);
+            using HttpClient client = new HttpClient();
+            using HttpResponseMessage response = await client.SendAsync(request);
             return JsonConvert.DeserializeObject<AuthUser>(await response.Content.ReadAsStringAsync()) != null;
         }
 
