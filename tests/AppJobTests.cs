@@ -107,6 +107,15 @@ namespace Tests
             app.Send("1 open-sesame");
             TestEnvironment.WaitForOpened(Path.Combine(checkedOutFiles, "1002", "Salaries.txt"));
             Assert.Equal("Payroll figures, private", File.ReadAllText(Path.Combine(checkedOutFiles, "1002", "Salaries.txt")));
+            // A deleted local copy is downloaded again, here behind a password with an ampersand.
+            server.Store.FilePasswords["13"] = "open&sesame";
+            File.Delete(TestEnvironment.OpenedFilesLog);
+            File.Delete(Path.Combine(checkedOutFiles, "1002", "Salaries.txt"));
+            app.Send("post CHECK_OUT 13");
+            app.Expect("[alert] Informational: File Password Required");
+            app.Send("1 open&sesame");
+            TestEnvironment.WaitForOpened(Path.Combine(checkedOutFiles, "1002", "Salaries.txt"));
+            Assert.Equal("Payroll figures, private", File.ReadAllText(Path.Combine(checkedOutFiles, "1002", "Salaries.txt")));
 
             var session = server.Store.SignIn("alice", "alice-pw");
             var upload = server.Store.RequestUploads(session, new List<UploadRequest> { new UploadRequest { NodeID = "12", Length = 9 } }).Single();

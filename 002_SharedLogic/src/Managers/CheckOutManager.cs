@@ -39,7 +39,8 @@ namespace SharedLogic.Managers
 
         /// <summary>
         /// With no local record, the file is checked out and downloaded. A record for another
-        /// FileInfo.Id, or a node without checkout info, goes through the old-version prompt.
+        /// FileInfo.Id, or a node without checkout info, goes through the old-version prompt. A
+        /// record whose local copy was deleted is dropped and the file downloaded again.
         /// Otherwise the existing copy is reopened.
         /// </summary>
         public async Task CheckOutAsync(NodeModel node)
@@ -54,6 +55,11 @@ namespace SharedLogic.Managers
                 else if (checkedOutFileInfo.Node.FileInfo.Id != node.FileInfo.Id || node.CheckoutInfo == null)
                 {
                     await HandleOldVersionCheckedOutAsync(node, checkedOutFileInfo);
+                }
+                else if (!File.Exists(checkedOutFileInfo.FilePath))
+                {
+                    await CheckedOutFilesManager.Instance.RemoveAsync(node);
+                    await CheckOutFileAsync(node);
                 }
                 else
                 {

@@ -38,7 +38,7 @@ namespace SharedLogic.APIAccess.Controllers
             // An empty password is treated the same as no password, so no password parameter is
             // sent.
             if (!String.IsNullOrEmpty(password))
-                url = url + "&password=" + password;
+                url = url + "&password=" + Uri.EscapeDataString(password);
             if (fileVersionId != null)
             {
                 // Leaving out the version id lets the server pick which version to return.
