@@ -162,7 +162,17 @@ namespace SharedLogic.Managers
                             (node as NodeModel).FileStatus.BytesProcessed = newFileStream.Position;
                         };
                     }
-                    await downloadStream.CopyToAsync(newFileStream);
+                    try
+                    {
+                        await downloadStream.CopyToAsync(newFileStream);
+                    }
+                    catch
+                    {
+                        // A broken stream leaves no partial file to be taken for the download.
+                        fileStream.Dispose();
+                        File.Delete(filePath);
+                        throw;
+                    }
                 }
             }
             catch (UtopiaException e)
@@ -198,7 +208,16 @@ namespace SharedLogic.Managers
                 using (var downloadStream = await new ZipFileDownloadController().DownloadAsync(nodeIDs))
                 using (var newFileStream = new FileStream(filePath, FileMode.CreateNew))
                 {
-                    await downloadStream.CopyToAsync(newFileStream);
+                    try
+                    {
+                        await downloadStream.CopyToAsync(newFileStream);
+                    }
+                    catch
+                    {
+                        newFileStream.Dispose();
+                        File.Delete(filePath);
+                        throw;
+                    }
                 }
             }
             catch (UtopiaException e)

@@ -93,6 +93,8 @@ namespace SharedLogic.Managers
         {
             ValidateAuthenticated();
             await WaitForRefreshFinishAsync();
+            // A refresh that failed while waiting has signed the session out.
+            ValidateAuthenticated();
             return _tokenInfo.AccessToken;
         }
 

@@ -57,8 +57,8 @@ namespace SharedLogic.APIAccess.Controllers
 		}
 
 		/// <summary>
-		/// Reads headers only, so the body streams as it arrives; the client is not disposed
-		/// because the stream still depends on it.
+		/// Reads headers only, so the body streams as it arrives; the client is disposed only on an
+		/// error status, because the stream still depends on it.
 		/// </summary>
 		protected async Task<Stream> SendAndGetStreamAsync(HttpMethod method, string urlExtension = null, TimeSpan? requestTimeout = null)
 		{
@@ -70,7 +70,17 @@ namespace SharedLogic.APIAccess.Controllers
 
 			var request = await GenerateHttpRequestMessageAsync(urlExtension, method);
 			var response = await httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead);
-			await HandleResponseIfErrorAsync(response);
+			try
+			{
+				await HandleResponseIfErrorAsync(response);
+			}
+			catch
+			{
+				// On an error status no stream is handed out, so nothing else releases these.
+				response.Dispose();
+				httpClient.Dispose();
+				throw;
+			}
 			return await response.Content.ReadAsStreamAsync();
 		}
 

@@ -145,7 +145,8 @@ namespace SharedLogic.APIAccess.Controllers
                 try
                 {
                     // The error description may hold a serialized UtopiaError.
-                    utopiaError = JsonConvert.DeserializeObject<UtopiaError>(oAuthResponse.error_description);
+                    // An empty description deserializes to null, not an exception.
+                    utopiaError = JsonConvert.DeserializeObject<UtopiaError>(oAuthResponse.error_description) ?? new UtopiaError(UtopiaSharedClasses.Enums.ExceptionTypeEnum.Other, message: oAuthResponse.error);
                 }
                 catch (System.Exception)
                 {
