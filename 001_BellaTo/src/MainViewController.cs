@@ -181,7 +181,15 @@ namespace BellaTo
 			WebClientInteropManager.Instance.OnAppLoaded += OnAppLoaded;
 			WebClientInteropManager.Instance.OnReloadStart += OnReloadStart;
 			Task.Run(async () => {
-				await new MacClientUpdateUtility().StartUpdateCheckAsync(false);
+				try
+				{
+					await new MacClientUpdateUtility().StartUpdateCheckAsync(false);
+				}
+				catch (Exception e)
+				{
+					// A failed update check must not keep the web client from loading.
+					Serilog.Log.Error(e, "UPDATE_CHECK_ERROR");
+				}
 				await MacHostConnectionManager.Instance.EstablishConnectionToHost();
 				InvokeOnMainThread(() => _webViewWrapper.LoadRequest(new NSUrlRequest(new NSUrl(baseUrl))));
 			});

@@ -1,5 +1,7 @@
 using AppKit;
 using Foundation;
+using SharedLogic.Classes;
+using SharedLogic.Enums;
 using SharedLogic.Utilties;
 using System;
 using System.IO;
@@ -53,6 +55,13 @@ namespace BellaTo.PlatformSpecificUtilities
 			catch (Exception e)
 			{
 				Serilog.Log.Error(e, "Error Installing Update");
+				await MacDialogManager.Instance.DisplayAlertDialogAsync(new DisplayDialogRequest
+				{
+					Title = "Update Failed",
+					Message = "The update could not be installed.",
+					AlertType = AlertTypeEnum.Warning,
+					IsModal = true
+				});
 			}
 		}
 
