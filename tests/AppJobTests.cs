@@ -67,6 +67,10 @@ namespace Tests
             app.Send("post CHECK_OUT 12");
             app.Expect("[page] node 12 Lease.txt checked out");
             Assert.Equal(11, server.Store.Nodes.Single(i => i.Id == "12").CheckoutInfo.CheckedOutByRoleID);
+            // The page gets the first queued copy of a node once a second, so the check-out's last
+            // change goes out before the check-in's.
+            TestEnvironment.WaitForOpened(Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", "1001", "Lease.txt"));
+            app.Send("wait 1.5");
 
             var oldAccessToken = server.Store.Sessions.Single().AccessToken;
             app.Send("js webClient.refreshToken()");
@@ -143,6 +147,7 @@ namespace Tests
             app.Expect("[alert] Informational: File Version Comment Required: Please enter a file version comment for Will.txt. (text: \"\")");
             app.Send("1 Codicil added");
             app.Expect("[notification] delivered CHECK_IN_SUCCESSFUL_22: Will.txt: Your file was checked in successfully.");
+            app.Expect("[page] node 22 Will.txt checked in");
             var version = server.Store.Versions["22"].Last();
             Assert.Equal("Will, with codicil", System.Text.Encoding.UTF8.GetString(server.Store.VersionBytes[version.Id]));
             Assert.Equal("Codicil added", version.NodeComment.Text);
@@ -152,6 +157,7 @@ namespace Tests
             var secondCopy = Path.Combine(app.Home, ".config", "Teldarix", "CheckedOutFiles", version.Id.ToString(), "Will.txt");
             app.Send("post CHECK_OUT 22");
             TestEnvironment.WaitForOpened(secondCopy);
+            app.Send("wait 1.5");
             File.WriteAllText(secondCopy, "discarded");
             app.Send("post CHECK_IN {\"NodeID\":\"22\",\"UploadChanges\":false}");
             app.Expect("[page] node 22 Will.txt checked in");
