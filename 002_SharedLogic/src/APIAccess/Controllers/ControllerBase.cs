@@ -44,7 +44,7 @@ namespace SharedLogic.APIAccess.Controllers
 
 			await HandleResponseIfErrorAsync(response);
 
-			return await DerserializeContent<T>(response);
+			return await DeserializeContent<T>(response);
 		}
 
 		protected async Task SendAsync(HttpMethod method, string urlExtension = null, object toBeJSON = null, byte[] byteContent = null, TimeSpan? requestTimeout = null)
@@ -98,7 +98,7 @@ namespace SharedLogic.APIAccess.Controllers
 			return request;
 		}
 
-		private async Task<T> DerserializeContent<T>(HttpResponseMessage response)
+		private async Task<T> DeserializeContent<T>(HttpResponseMessage response)
 		{
 			return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
 		}
@@ -140,8 +140,8 @@ namespace SharedLogic.APIAccess.Controllers
 			{
 				if (response.StatusCode == HttpStatusCode.Conflict)
 				{
-					var openAsError = JsonConvert.DeserializeObject<UtopiaError>(await response.Content.ReadAsStringAsync());
-					throw new UtopiaException(openAsError.ErrorType, openAsError.ErrorID, openAsError.Message);
+					var utopiaError = JsonConvert.DeserializeObject<UtopiaError>(await response.Content.ReadAsStringAsync());
+					throw new UtopiaException(utopiaError.ErrorType, utopiaError.ErrorID, utopiaError.Message);
 				}
 				else if (response.StatusCode == HttpStatusCode.Unauthorized)
 				{
@@ -150,8 +150,7 @@ namespace SharedLogic.APIAccess.Controllers
 				}
 				else
 				{
-					var httpRequestException = new UtopiaException(ExceptionTypeEnum.API);
-					throw httpRequestException;
+					throw new UtopiaException(ExceptionTypeEnum.API);
 				}
 			}
 		}
