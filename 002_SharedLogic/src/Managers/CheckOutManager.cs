@@ -99,8 +99,7 @@ namespace SharedLogic.Managers
             {
                 await MarkNodeAsCheckedOutAsync(node);
             }
-            var hasPasswordAsync = await new FilePasswordController().HasPasswordAsync(node.Id);
-            if (hasPasswordAsync)
+            if (await new FilePasswordController().HasPasswordAsync(node.Id))
             {
                 var passwordResponse = await FilePasswordManager.Instance.GetFilePasswordFromUserAsync(node);
                 if (passwordResponse.Response == DialogResponseEnum.OK)

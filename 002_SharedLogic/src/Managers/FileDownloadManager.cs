@@ -111,8 +111,7 @@ namespace SharedLogic.Managers
             {
                 return null;
             }
-            var desiredName = ZIP_FILE_FILENAME;
-            var zipFileName = FileUtilities.GetUniqueFilename(desiredName, folderPath);
+            var zipFileName = FileUtilities.GetUniqueFilename(ZIP_FILE_FILENAME, folderPath);
             var zipFilePath = Path.GetFullPath(Path.Combine(folderPath, zipFileName));
             await DownloadZipToFilePathAsync(nodeIDs, zipFilePath);
             return zipFilePath;
