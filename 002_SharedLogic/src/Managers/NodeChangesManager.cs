@@ -32,9 +32,9 @@ namespace SharedLogic.Managers
             });
         }
 
-        public void TrackModels(IEnumerable<NodeModel> modelsToCheckout)
+        public void TrackModels(IEnumerable<NodeModel> models)
         {
-            foreach(var model in modelsToCheckout)
+            foreach(var model in models)
             {
                 TrackModel(model);
             }
@@ -44,7 +44,7 @@ namespace SharedLogic.Managers
         {
             // Each call adds another handler; tracking the same model twice still queues it once
             // per round because of the Id key.
-            model.PropertyChanged += ModelToCheckOut_PropertyChanged;
+            model.PropertyChanged += Model_PropertyChanged;
         }
 
         public void Dispose()
@@ -77,9 +77,9 @@ namespace SharedLogic.Managers
         }
 
         //Most be thread safe, and not do more then nessessary
-        private void ModelToCheckOut_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void Model_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var changedModel = (sender as NodeModel);
+            var changedModel = sender as NodeModel;
             // Keyed by Id, so repeated changes to one node before the next round keep only the
             // first entry and the node is delivered once; TryAdd returning false for a duplicate
             // is expected.

@@ -21,7 +21,7 @@ namespace SharedLogic.Managers
         private PendingFilesManager()
         {
             SessionManager.Instance.OnAuthenticated += OnAuthenticated;
-            SessionManager.Instance.OnLogout += Instance_OnLogout;
+            SessionManager.Instance.OnLogout += OnLogout;
         }
 
         public static PendingFilesManager Instance
@@ -76,7 +76,7 @@ namespace SharedLogic.Managers
 
         }
 
-        private void Instance_OnLogout()
+        private void OnLogout()
         {
             StopUIUpdateTask();
         }

@@ -43,7 +43,7 @@ namespace SharedLogic.Managers
 		private WatchFolderManager()
 		{
 			SessionManager.Instance.OnLogout += OnLogout;
-			Task.Run(WatchCheckedOutFiles);
+			Task.Run(PollWatchFolder);
 		}
 
 		public async Task SelectWatchFolder()
@@ -103,7 +103,7 @@ namespace SharedLogic.Managers
 		/// Loops forever; an exception in one pass is logged and the loop continues after the
 		/// delay.
 		/// </summary>
-		private async Task WatchCheckedOutFiles()
+		private async Task PollWatchFolder()
 		{
 			while (true)
 			{
