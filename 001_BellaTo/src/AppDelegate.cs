@@ -73,16 +73,16 @@ namespace BellaTo
 		private void CatchUnhandledException(object sender, UnhandledExceptionEventArgs exceptionEventArgs)
 		{
 			Serilog.Log.Fatal(exceptionEventArgs.ExceptionObject as Exception, "UNHANDLED_EXCEPTION_ERROR");
-			DisplayUndhandledExceptionAlert(exceptionEventArgs.ExceptionObject as Exception);
+			DisplayUnhandledExceptionAlert(exceptionEventArgs.ExceptionObject as Exception);
 		}
 
 		private void CatchUnobservedTaskException(object sender, UnobservedTaskExceptionEventArgs exceptionEventArgs)
 		{
 			Serilog.Log.Fatal(exceptionEventArgs.Exception, "UNHANDLED_EXCEPTION_ERROR");
-			DisplayUndhandledExceptionAlert(exceptionEventArgs.Exception);
+			DisplayUnhandledExceptionAlert(exceptionEventArgs.Exception);
 		}
 
-		private void DisplayUndhandledExceptionAlert(Exception e)
+		private void DisplayUnhandledExceptionAlert(Exception e)
 		{
 			var displayAlertRequest = new SharedLogic.Classes.DisplayDialogRequest()
 			{

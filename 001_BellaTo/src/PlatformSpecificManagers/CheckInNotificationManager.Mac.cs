@@ -67,7 +67,7 @@ namespace BellaTo.PlatformSpecificManagers
 		{
 			// Only the action button of a ready notification checks in. A click on the body only
 			// routes to the node through the other handler.
-			if (eventArgs.Notification.ActivationType == NSUserNotificationActivationType.ActionButtonClicked && eventArgs.Notification.Identifier.Contains("CHECK_IN_READY"))
+			if (eventArgs.Notification.ActivationType == NSUserNotificationActivationType.ActionButtonClicked && eventArgs.Notification.Identifier.Contains(UserNotificationUtilities.CHECK_IN_READY_IDENTIFIER_PREFIX))
 			{
 				// The file info is looked up again because the file may have been checked in or
 				// released since the notification was delivered.
@@ -93,7 +93,7 @@ namespace BellaTo.PlatformSpecificManagers
 
 		static void RouteToNodeOnNodeNotificationClicks(object sender, UNCDidActivateNotificationEventArgs e)
 		{
-			if (e.Notification.Identifier.Contains("CHECK_IN_READY") || e.Notification.Identifier.Contains("CHECK_IN_SUCCESSFUL"))
+			if (e.Notification.Identifier.Contains(UserNotificationUtilities.CHECK_IN_READY_IDENTIFIER_PREFIX) || e.Notification.Identifier.Contains(UserNotificationUtilities.CHECK_IN_SUCCESSFUL_IDENTIFIER_PREFIX))
 			{
 				string nodeId = UserNotificationUtilities.GetNodeIdFromIdentifier(e.Notification.Identifier);
 

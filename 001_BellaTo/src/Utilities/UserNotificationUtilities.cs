@@ -16,7 +16,7 @@ namespace BellaTo.Utilities
         /// <summary>
         /// This string constant determines what the identifier prefix is for a notification telling the user that their file has checked in successfully.
         /// </summary>
-        public const string CHECK_IN_SUCCESSFULL_IDENTIFIER_PREFIX = "CHECK_IN_SUCCESSFUL";
+        public const string CHECK_IN_SUCCESSFUL_IDENTIFIER_PREFIX = "CHECK_IN_SUCCESSFUL";
 
         public static string GetNodeIdFromIdentifier(string identifier)
         {
@@ -34,7 +34,7 @@ namespace BellaTo.Utilities
 
         public static string GetIdentifierForCheckInSuccessfulNotification(string nodeID)
         {
-            return CHECK_IN_SUCCESSFULL_IDENTIFIER_PREFIX + "_" + nodeID;
+            return CHECK_IN_SUCCESSFUL_IDENTIFIER_PREFIX + "_" + nodeID;
         }
     }
 }
