@@ -84,14 +84,13 @@ namespace BellaTo
 
 		private void DisplayUnhandledExceptionAlert(Exception e)
 		{
-			var displayAlertRequest = new SharedLogic.Classes.DisplayDialogRequest()
+			DialogManager.Instance.DisplayAlertDialogAsync(new SharedLogic.Classes.DisplayDialogRequest()
 			{
 				Title = "Oops... We ran into a problem",
 				Message = "An unexpected error occured. See your error logs for more detailed information.",
 				AlertType = AlertTypeEnum.Error,
 				IsModal = true
-			};
-			DialogManager.Instance.DisplayAlertDialogAsync(displayAlertRequest);
+			});
 		}
 
 		#endregion

@@ -101,7 +101,7 @@ namespace BellaTo.PlatformSpecificManagers
 				float heightOfTextField = dialogRequest.IsTextArea ? 94 : 48;
 
 				NSTextField textField = dialogRequest.IsSecureTextField
-					? (NSTextField)new NSSecureTextField(new CGRect(0, 0, 300, heightOfTextField))
+					? new NSSecureTextField(new CGRect(0, 0, 300, heightOfTextField))
 					: new NSTextField(new CGRect(0, 0, 300, heightOfTextField));
 
 				textField.StringValue = dialogRequest.DefaultText ?? string.Empty;

@@ -339,17 +339,14 @@ namespace BellaTo.PlatformSpecificManagers
         private void SetupLoadAppScript ()
         {
             // Make script that sets up the native interop and initializes the web client
-            var LoadAppScript = WebClientInteropScripts.GetSetupNativeInteropScript()
+            var loadAppScript = WebClientInteropScripts.GetSetupNativeInteropScript()
                 + SharedWebClientScripts.GetInitialScript(AuthenticationConfiguration.CLIENT_ID, AuthenticationConfiguration.CLIENT_SECRET, ConfigurationUtilities.GetCurrentVersion());
 
-            // Create the script injection time
-            var theInjectionTime = WKUserScriptInjectionTime.AtDocumentEnd;
-
             // Create the script
-            var theUserScript = new WKUserScript(new NSString(LoadAppScript), theInjectionTime, true);
+            var userScript = new WKUserScript(new NSString(loadAppScript), WKUserScriptInjectionTime.AtDocumentEnd, true);
 
             // Add script to the content controller
-            _webViewWrapper.Configuration.UserContentController.AddUserScript(theUserScript);
+            _webViewWrapper.Configuration.UserContentController.AddUserScript(userScript);
         }
         #endregion
         #region UIModel Updating

@@ -75,9 +75,7 @@ namespace BellaTo.PlatformSpecificUtilities
 				directoryPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 			}
 
-			string filePath = Path.Combine(directoryPath, MAC_CLIENT_INSTALLER_FILENAME);
-
-			return filePath;
+			return Path.Combine(directoryPath, MAC_CLIENT_INSTALLER_FILENAME);
 		}
 
 		#endregion

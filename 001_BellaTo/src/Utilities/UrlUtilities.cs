@@ -19,15 +19,15 @@ namespace BellaTo.Utilities
         /// <param name="paramName">The name of the param as a string.</param>
         public static string GetQueryParameter(string url, string paramName)
         {
-			var qscoll = new NSUrlComponents(url).QueryItems;
+			var queryItems = new NSUrlComponents(url).QueryItems;
 
 			// QueryItems is null when the URL has no query.
-			if (qscoll == null)
+			if (queryItems == null)
 				return "";
 
             // A missing parameter gives an empty string. SingleOrDefault throws if the name
             // appears more than once.
-            return qscoll.SingleOrDefault(i => i.Name == paramName)?.Value ?? "";
+            return queryItems.SingleOrDefault(i => i.Name == paramName)?.Value ?? "";
         }
     }
 }
